@@ -1,0 +1,17 @@
+namespace TALVINIX.Shared.Language.Descriptors
+{
+    /// <summary>
+    /// Contains constants used for parsing the descriptor.
+    /// </summary>
+    internal static class DescriptorConstants
+    {
+        internal const string HeaderNameTag = "name";
+        internal const string HeaderDescriptionTag = "description";
+        internal const string HeaderDocumentVersionTag = "doc_ver";
+        internal const string HeaderSchemaVersionTag = "schema_ver";
+        internal const string CategoryDescriptionTag = "description";
+        internal const string CategoryIdAttribute = "id";
+        internal const string ItemMessageTag = "message";
+        internal const string ItemIdAttribute = "id";
+    }
+}

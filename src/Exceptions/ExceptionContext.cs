@@ -1,0 +1,12 @@
+namespace TALVINIX.Shared.Language.Exceptions
+{
+    public enum ExceptionContext
+    {
+        Undefined,
+        LanguageField,
+        CategoryAttribute,
+        CategoryField,
+        ItemAttribute,
+        ItemField,
+    }
+}
