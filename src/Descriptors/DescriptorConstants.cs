@@ -13,5 +13,9 @@ namespace TALVINIX.Shared.Language.Descriptors
         internal const string CategoryIdAttribute = "id";
         internal const string ItemMessageTag = "message";
         internal const string ItemIdAttribute = "id";
+        internal const string HeaderFieldExtensionTag = "header_field";
+        internal const string CategoryAttributeExtensionTag = "category_attribute";
+        internal const string ItemFieldExtensionTag = "item_field";
+        internal const string ItemAttributeExtensionTag = "item_attribute";
     }
 }

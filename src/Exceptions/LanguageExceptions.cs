@@ -52,4 +52,15 @@ namespace TALVINIX.Shared.Language.Exceptions
 			this.extensionName = name;
 		}
 	}
+
+	public class InvalidExtensionException : Exception
+	{
+		public InvalidExtensionException(string name) :
+			base(string.Format("Extension '{0}' is not declared by the descriptor", name))
+		{}
+
+		public InvalidExtensionException(string name, string value) :
+			base(string.Format("Extension '{0}' is not declared by the descriptor, value '{1}' not set", name, value))
+		{}
+	}
 }
