@@ -22,6 +22,11 @@ namespace TALVINIX.Shared.Language
 		/// </summary>
 		private static bool					isAccessErrorSuppressed;
 		/// <summary>
+		/// Language in use, and the objects whose text follows it
+		/// </summary>
+		private static ILanguage			activeLanguage;
+		private static ICollection<ILocalizable>	localizableContainer = new List<ILocalizable>();
+		/// <summary>
 		/// Parsers of the language file's root children and of the category's children
 		/// </summary>
 		private static readonly IDictionary<string, LanguageParserEventHandler>	languageParsers =
@@ -38,6 +43,15 @@ namespace TALVINIX.Shared.Language
 
 		#endregion Instance Variables
 
+		#region Events
+
+		/// <summary>
+		/// Raised when the active language changes
+		/// </summary>
+		public static event LanguageChangedEventHandler	LanguageChanged;
+
+		#endregion Events
+
 		#region Properties
 
 		/// <summary>
@@ -47,6 +61,24 @@ namespace TALVINIX.Shared.Language
 		{
 			get { return isAccessErrorSuppressed; }
 			set { isAccessErrorSuppressed = value; }
+		}
+
+
+		/// <summary>
+		/// Language in use. Setting it updates every registered ILocalizable, then raises LanguageChanged
+		/// </summary>
+		public static ILanguage	ActiveLanguage
+		{
+			get { return activeLanguage; }
+			set
+			{
+				activeLanguage = value;
+				foreach ( ILocalizable target in localizableContainer )
+					target.UpdateLanguage(value);
+				LanguageChangedEventHandler handler = LanguageChanged;
+				if ( handler != null )
+					handler(null, value);
+			}
 		}
 
 		#endregion Properties
@@ -111,6 +143,22 @@ namespace TALVINIX.Shared.Language
 		public static void	LoadDescriptor(string fileName)
 		{
 			languageDescriptor = new LanguageDescriptor(fileName);
+		}
+
+		/// <summary>
+		/// Register an object to be updated when the active language changes
+		/// </summary>
+		public static void	Register(ILocalizable target)
+		{
+			localizableContainer.Add(target);
+		}
+
+		/// <summary>
+		/// Stop updating an object when the active language changes
+		/// </summary>
+		public static void	Unregister(ILocalizable target)
+		{
+			localizableContainer.Remove(target);
 		}
 
 		/// <summary>
