@@ -63,7 +63,6 @@ namespace TALVINIX.Shared.Language
 			set { isAccessErrorSuppressed = value; }
 		}
 
-
 		/// <summary>
 		/// Language in use. Setting it updates every registered ILocalizable, then raises LanguageChanged
 		/// </summary>

@@ -20,10 +20,14 @@ namespace TALVINIX.Shared.Language.Descriptors
 		/// </summary>
 		private static readonly IList<DescriptorParserMap>	parserMaps = new List<DescriptorParserMap>
 		{
-			new DescriptorParserMap(DescriptorConstants.HeaderFieldExtensionTag, ParseHeaderField),
-			new DescriptorParserMap(DescriptorConstants.CategoryAttributeExtensionTag, ParseCategoryAttribute),
-			new DescriptorParserMap(DescriptorConstants.ItemFieldExtensionTag, ParseItemField),
-			new DescriptorParserMap(DescriptorConstants.ItemAttributeExtensionTag, ParseItemAttribute),
+			new DescriptorParserMap(DescriptorConstants.HeaderFieldExtensionTag, (target, extension) =>
+				Declare(target.HeaderFields, target.HeaderFieldExtensions, extension.InnerText)),
+			new DescriptorParserMap(DescriptorConstants.CategoryAttributeExtensionTag, (target, extension) =>
+				Declare(target.CategoryAttributes, target.CategoryAttributeExtensions, extension.InnerText)),
+			new DescriptorParserMap(DescriptorConstants.ItemFieldExtensionTag, (target, extension) =>
+				Declare(target.ItemFields, target.ItemFieldExtensions, extension.InnerText)),
+			new DescriptorParserMap(DescriptorConstants.ItemAttributeExtensionTag, (target, extension) =>
+				Declare(target.ItemAttributes, target.ItemAttributeExtensions, extension.InnerText)),
 		};
 
 		private ICollection<string>	headerFields;
@@ -102,26 +106,6 @@ namespace TALVINIX.Shared.Language.Descriptors
 			if ( standard.Contains(name) || extensions.Contains(name) )
 				throw new InvalidDescriptorException();
 			extensions.Add(name);
-		}
-
-		private static void ParseHeaderField(LanguageDescriptor target, XmlNode extension)
-		{
-			Declare(target.HeaderFields, target.HeaderFieldExtensions, extension.InnerText);
-		}
-
-		private static void ParseCategoryAttribute(LanguageDescriptor target, XmlNode extension)
-		{
-			Declare(target.CategoryAttributes, target.CategoryAttributeExtensions, extension.InnerText);
-		}
-
-		private static void ParseItemField(LanguageDescriptor target, XmlNode extension)
-		{
-			Declare(target.ItemFields, target.ItemFieldExtensions, extension.InnerText);
-		}
-
-		private static void ParseItemAttribute(LanguageDescriptor target, XmlNode extension)
-		{
-			Declare(target.ItemAttributes, target.ItemAttributeExtensions, extension.InnerText);
 		}
 
 		#endregion Private Methods
