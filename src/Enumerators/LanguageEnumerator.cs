@@ -52,7 +52,7 @@ namespace TALVINIX.Shared.Language.Enumerators
         {
             get
             {
-                return (TProtection)dataEnumerator.Current.Value;
+                return dataEnumerator.Current.Value;
             }
         }
 
