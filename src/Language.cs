@@ -129,10 +129,10 @@ namespace TALVINIX.Shared.Language
 
 				switch ( descriptor )
 				{
-					case "name"			: Name = headerField.InnerText;					break;
-					case "description"	: Description = headerField.InnerText;			break;
-					case "doc_ver"		: DocumentVersion = headerField.InnerText;		break;
-					case "schema_ver"	: this.SchemaVersion = headerField.InnerText;	break;
+					case DescriptorConstants.HeaderNameTag				: Name = headerField.InnerText;					break;
+					case DescriptorConstants.HeaderDescriptionTag		: Description = headerField.InnerText;			break;
+					case DescriptorConstants.HeaderDocumentVersionTag	: DocumentVersion = headerField.InnerText;		break;
+					case DescriptorConstants.HeaderSchemaVersionTag		: this.SchemaVersion = headerField.InnerText;	break;
 				}
 			}
 
@@ -168,22 +168,22 @@ namespace TALVINIX.Shared.Language
 			{
 				switch ( descriptor )
 				{
-					case "name" :
+					case DescriptorConstants.HeaderNameTag :
 						holding = generator.CreateNode(XmlNodeType.Element, descriptor, null);
 						holding.InnerText = this.Name;
 						headBlock.AppendChild(holding);
 						break;
-					case "description" :
+					case DescriptorConstants.HeaderDescriptionTag :
 						holding = generator.CreateNode(XmlNodeType.Element, descriptor, null);
 						holding.InnerText = this.Description;
 						headBlock.AppendChild(holding);
 						break;
-					case "doc_ver" :
+					case DescriptorConstants.HeaderDocumentVersionTag :
 						holding = generator.CreateNode(XmlNodeType.Element, descriptor, null);
 						holding.InnerText = this.DocumentVersion;
 						headBlock.AppendChild(holding);
 						break;
-					case "schema_ver" :
+					case DescriptorConstants.HeaderSchemaVersionTag :
 						holding = generator.CreateNode(XmlNodeType.Element, descriptor, null);
 						holding.InnerText = this.SchemaVersion;
 						headBlock.AppendChild(holding);
@@ -705,7 +705,7 @@ namespace TALVINIX.Shared.Language
 					continue;
 				switch( field )
 				{
-					case "description"	: Description	= fieldNode.InnerText; break;
+					case DescriptorConstants.CategoryDescriptionTag	: Description	= fieldNode.InnerText; break;
 				}
 			}
 
@@ -718,7 +718,7 @@ namespace TALVINIX.Shared.Language
 					continue;
 				switch ( attrName )
 				{
-					case "id" : ID = attr.InnerText; break;
+					case DescriptorConstants.CategoryIdAttribute : ID = attr.InnerText; break;
 				}
 			}
 
@@ -756,7 +756,7 @@ namespace TALVINIX.Shared.Language
 			{
 				switch( field )
 				{
-					case "description" :
+					case DescriptorConstants.CategoryDescriptionTag :
 						holding = generator.CreateNode(XmlNodeType.Element, field, null);
 						holding.InnerText = this.Description;
 						block.AppendChild(holding);
@@ -771,7 +771,7 @@ namespace TALVINIX.Shared.Language
 			{
 				switch ( attrName )
 				{
-					case "id" : 
+					case DescriptorConstants.CategoryIdAttribute : 
 						attrHolding = generator.CreateAttribute(attrName);
 						attrHolding.InnerText = this.ID;
 						block.Attributes.Append(attrHolding);
@@ -1151,7 +1151,7 @@ namespace TALVINIX.Shared.Language
 					continue;
 				switch ( field )
 				{
-					case "message" : Message	= fieldNode.InnerText; break;
+					case DescriptorConstants.ItemMessageTag : Message	= fieldNode.InnerText; break;
 				}
 			}
 
@@ -1178,7 +1178,7 @@ namespace TALVINIX.Shared.Language
 					continue;
 				switch ( name )
 				{
-					case "id" : ID = attr.InnerText; break;
+					case DescriptorConstants.ItemIdAttribute : ID = attr.InnerText; break;
 				}
 			}
 
@@ -1216,7 +1216,7 @@ namespace TALVINIX.Shared.Language
 			{
 				switch ( field )
 				{
-					case "message" :
+					case DescriptorConstants.ItemMessageTag :
 						holding = generator.CreateNode(XmlNodeType.Element, field, null);
 						holding.InnerText = this.Message;
 						block.AppendChild(holding);
@@ -1244,7 +1244,7 @@ namespace TALVINIX.Shared.Language
 			{
 				switch ( name )
 				{
-					case "id" : 
+					case DescriptorConstants.ItemIdAttribute : 
 						attrHolding = generator.CreateAttribute(name);
 						attrHolding.InnerText = this.ID;
 						block.Attributes.Append(attrHolding);
